@@ -49,7 +49,7 @@ namespace UnityEngine
     public class NavMeshAgent : MonoBehaviour
     {
         public float speed = 3.5f;
-        public Vector3 destination;
+        Vector3 destination;
         bool hasPath;
 
         public void SetDestination(Vector3 target)
