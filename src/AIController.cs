@@ -38,6 +38,9 @@ public class AIController : MonoBehaviour
 
     private bool CanAttack = true;
 
+    // Keeps only one WaitToSetNewPoint pending at a time, so Ind is rerolled once per wait.
+    private bool CanSetNewPoint = true;
+
 
 
     void Start()
@@ -71,7 +74,11 @@ public class AIController : MonoBehaviour
                 Anim.SetBool("CanWalk", false);
                 Enemy.SetDestination(transform.position);
 
-                StartCoroutine(WaitToSetNewPoint(2.5f));
+                if (CanSetNewPoint)
+                {
+                    CanSetNewPoint = false;
+                    StartCoroutine(WaitToSetNewPoint(2.5f));
+                }
                 Debug.Log("Distance2>>>>>>" + Distance);
                 
             }
@@ -82,7 +89,7 @@ public class AIController : MonoBehaviour
             Player = GameObject.FindGameObjectWithTag("Player");
         }
 
-      else
+      if (Player)
       { 
         NewDistance = (Enemy.transform.position - Player.transform.position).magnitude;
         TargetDistance = Enemy.transform.position - Player.transform.position;
@@ -108,7 +115,11 @@ public class AIController : MonoBehaviour
                     Anim.SetBool("CanWalk", false);
                     Enemy.SetDestination(transform.position);
 
-                    StartCoroutine(WaitToSetNewPoint(2.5f));
+                    if (CanSetNewPoint)
+                    {
+                        CanSetNewPoint = false;
+                        StartCoroutine(WaitToSetNewPoint(2.5f));
+                    }
                 }
             }
             else if(NewDistance>2)
@@ -141,8 +152,14 @@ public class AIController : MonoBehaviour
     {
         yield return new WaitForSeconds(Sec);
         Ind = UnityEngine.Random.Range(0, Waypoints.Length);
+        CanSetNewPoint = true;
     }
 
+    void OnDisable()
+    {
+        // Deactivation stops the pending WaitToSetNewPoint, so the next wait may start.
+        CanSetNewPoint = true;
+    }
 
     /// <summary>
     /// Needs a HumanCharacter on this object. Damage starts at Head plus DamageOffset, points along

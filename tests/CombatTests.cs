@@ -29,6 +29,8 @@ public class CombatTests : SceneTest
         CharacterSystem player = Body<CharacterSystem>("Player", 6, "Player");
         Seconds(3);
         Assert.InRange(Between(ai, "Player"), 1.9f, 2);
+        Assert.Equal(100, player.HP);
+        Seconds(2);
         Assert.Equal(90, player.HP);
         Seconds(2);
         Assert.InRange(Between(ai, "Player"), 1.9f, 2);
@@ -45,6 +47,21 @@ public class CombatTests : SceneTest
         Seconds(4);
         Assert.True(Between(ai, "Waypoint") <= 2);
         Assert.Equal(100, player.HP);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void EnemyAIWaitsAtAWaypointThenWalksStraightOnToTheNext(bool playerBeyondTriggerDistance)
+    {
+        AIController ai = Enemy();
+        Make("Next", null, "Waypoints").transform.position = new Vector3(6, 0, 0);
+        if (playerBeyondTriggerDistance) Body<CharacterSystem>("Player", 30, "Player");
+        Seconds(3);
+        float stood = ai.transform.position.x;
+        for (int i = 0; i < 5000 && ai.transform.position.x == stood; i++) Engine.Frames();
+        Seconds(1);
+        Assert.InRange(Mathf.Abs(ai.transform.position.x - stood), 1.9f, 2.1f);
     }
 
     [Fact]
