@@ -31,7 +31,7 @@ public class CutSceneManager : MonoBehaviour {
         Player.SetActive(false);
         GameManager.SetActive(false);
 
-        GameObject Dialogs  = Instantiate(DialogPrefab, SpawnPoint.transform.position, SpawnPoint.transform.rotation) as GameObject;
+        Instantiate(DialogPrefab, SpawnPoint.transform.position, SpawnPoint.transform.rotation);
 
         
     }
